@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Code.Util
+{
+    public class BoolVariable : ScriptableObject
+    {
+        public bool value;
+    }
+}
