@@ -6,7 +6,6 @@ using Code.Util;
 using Code.World;
 using UnityEngine;
 
-// Plays the scene's part.
 var ink = new InkManagerSo { inkFile = new TextAsset(File.ReadAllText(args[0])) };
 BoolVariable Flag(string name) => new() { value = args.Skip(1).Contains(name) };
 

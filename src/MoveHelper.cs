@@ -36,7 +36,7 @@ namespace Code.Util
             // Clamped to the remaining distance so a step never overshoots.
             transform.position += Vector3.ClampMagnitude(moveVector, distanceX);
             transform.rotation =
-                Quaternion.RotateTowards(transform.rotation, currentTarget.rotation, angularMoveSpeed);
+                Quaternion.RotateTowards(transform.rotation, currentTarget.rotation, angularMoveSpeed * Time.deltaTime);
         }
     }
 }

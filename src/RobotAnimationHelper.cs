@@ -41,6 +41,7 @@ namespace Code.Util
                 yield return null; // wait for next frame
                 t += Time.deltaTime / time;
             }
+            spriteRenderer.color = Color.white;
         }
     }
 }

@@ -89,7 +89,7 @@ public class ComponentTests
         }
         Line(0.1f);
         Assert.Equal(0.02f, move.transform.position.x, 5);
-        Assert.Equal(85, Quaternion.Angle(move.transform.rotation, targets[0].rotation), 2);
+        Assert.Equal(89.5f, Quaternion.Angle(move.transform.rotation, targets[0].rotation), 2);
         Line(5);
         Assert.Equal(targets[0].position, move.transform.position);
         Line(0);
