@@ -32,9 +32,9 @@ namespace Code.Util
             var direction = currentTarget.position - transform.position;
             // The Vector2 cast drops z, keeping motion in the plane.
             var moveVector = (Vector2)(direction.normalized * Time.deltaTime * moveSpeed);
-            var distanceX = Vector3.Distance(transform.position, currentTarget.position);
+            var distance = Vector3.Distance(transform.position, currentTarget.position);
             // Clamped to the remaining distance so a step never overshoots.
-            transform.position += Vector3.ClampMagnitude(moveVector, distanceX);
+            transform.position += Vector3.ClampMagnitude(moveVector, distance);
             transform.rotation =
                 Quaternion.RotateTowards(transform.rotation, currentTarget.rotation, angularMoveSpeed * Time.deltaTime);
         }
