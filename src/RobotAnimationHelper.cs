@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using Ink.Runtime;
 using UnityEngine;
 
 namespace Code.Util
